@@ -17,11 +17,11 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
 
     public class MonitoringConnector
     {
-        readonly ManagementGroup group;
+        internal readonly ManagementGroup Group;
 
         internal MonitoringConnector(ManagementGroup group, XElement element)
         {
-            this.group = group;
+            Group = group;
             Id = new Guid(GroupFile.Attr(element, "Id"));
             Name = GroupFile.Attr(element, "Name");
             DisplayName = GroupFile.Attr(element, "DisplayName");
@@ -47,7 +47,7 @@ namespace Microsoft.EnterpriseManagement.ConnectorFramework
 
         void SetInitialized(bool value)
         {
-            group.Use(root =>
+            Group.Use(root =>
             {
                 Find(root).SetAttributeValue("Initialized", value ? "true" : "false");
                 return true;

@@ -29,12 +29,14 @@ namespace Microsoft.EnterpriseManagement
             this.settings = settings;
             ManagementPacks = new ManagementPackManagement(this);
             ConnectorFramework = new ConnectorFrameworkManagement(this);
+            EntityTypes = new TypeManagement(this);
         }
 
         public string Name { get; private set; }
         public bool IsConnected { get; private set; }
         public ManagementPackManagement ManagementPacks { get; private set; }
         public ConnectorFrameworkManagement ConnectorFramework { get; private set; }
+        public TypeManagement EntityTypes { get; private set; }
 
         public static ManagementGroup Connect(ManagementGroupConnectionSettings settings)
         {

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.EnterpriseManagement;
+using Microsoft.EnterpriseManagement.Common;
+using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.ConnectorFramework;
+using zenroTia.Integration.SCOM.Discovery;
 using zenroTia.Common.Utilities;
 
 namespace zenroTia.Integration.SCOM.Helpers
@@ -81,6 +85,53 @@ namespace zenroTia.Integration.SCOM.Helpers
         public bool isAnyConnectorsAvailable(string name)
         {
             return Group.ConnectorFramework.GetConnectors().Any(c => c.Name.StartsWith(connectorPrefix) && c.Name != name);
+        }
+
+        /// <summary>
+        /// Inserts or updates the objects of insertOrUpdate (Name, ComponentType and, when given,
+        /// State) and deletes those of remove, as the connector named connectorName.
+        /// </summary>
+        /// <returns>Empty text when committed, else the reason.</returns>
+        public string UpdateObjects(string connectorName, List<Component> insertOrUpdate, List<Component> remove)
+        {
+            try
+            {
+                MonitoringConnector connector = GetConnector(connectorName);
+                if (connector == null)
+                    return "Connector " + connectorName + " does not exist.";
+                MPAdmin admin = new MPAdmin();
+                IncrementalDiscoveryData discoveryData = new IncrementalDiscoveryData();
+                foreach (Component component in insertOrUpdate)
+                {
+                    CreatableEnterpriseManagementObject instance = CreateObject(admin, component);
+                    ManagementPackClass type = instance.Class;
+                    instance[type, "ComponentType"].Value = component.Type;
+                    if (component.State != null)
+                        instance[type, "State"].Value = component.State;
+                    discoveryData.Add(instance);
+                }
+                foreach (Component component in remove)
+                    discoveryData.Remove(CreateObject(admin, component));
+                discoveryData.Commit(connector);
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Objects of connector " + connectorName + " could not be updated: " + ex.Message);
+                return ex.Message;
+            }
+        }
+
+        private CreatableEnterpriseManagementObject CreateObject(MPAdmin admin, Component component)
+        {
+            string className = "eG.Monitoring." + component.Type;
+            ManagementPack mp = admin.FindManagementPack(className);
+            if (mp == null)
+                throw new ObjectNotFoundException("The management pack " + className + " is not imported.");
+            ManagementPackClass type = Group.EntityTypes.GetClass(className, mp);
+            CreatableEnterpriseManagementObject instance = new CreatableEnterpriseManagementObject(Group, type);
+            instance[type, "Name"].Value = component.Name;
+            return instance;
         }
 
         internal MonitoringConnector GetConnector(string name)

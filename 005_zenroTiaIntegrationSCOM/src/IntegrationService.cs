@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Xml;
+using zenroTia.Common.Config;
+using zenroTia.Common.Utilities;
+
+namespace zenroTia.Integration.SCOM
+{
+    /// <summary>
+    /// A worker of the connector service: Run repeats one cycle while ServiceStarted, sleeping
+    /// Interval between cycles, until stop() interrupts the thread.
+    /// </summary>
+    public abstract class IntegrationService
+    {
+        public int Interval { get; set; }
+
+        public bool ServiceStarted { get; set; }
+
+        /// <summary>The length of one Interval unit; seconds unless a worker says otherwise.</summary>
+        protected virtual TimeSpan IntervalUnit
+        {
+            get { return TimeSpan.FromSeconds(1); }
+        }
+
+        public void Run()
+        {
+            while (ServiceStarted)
+            {
+                try
+                {
+                    RunCycle();
+                }
+                catch (ThreadInterruptedException)
+                {
+                    break;
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(GetType().Name + " cycle failed.", ex);
+                }
+                try
+                {
+                    Thread.Sleep(TimeSpan.FromTicks(IntervalUnit.Ticks * Interval));
+                }
+                catch (ThreadInterruptedException)
+                {
+                    break;
+                }
+            }
+            Logger.Info(GetType().Name + " stopped.");
+        }
+
+        /// <summary>One cycle of the worker; true when it completed.</summary>
+        public abstract bool RunCycle();
+
+        internal static string ProgramFile(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+        }
+
+        internal static ConnectorConfiguration ConnectorSettings()
+        {
+            return new ConnectorConfiguration(ProgramFile("ConnectorService.exe.config"));
+        }
+
+        internal static XmlDocument LoadProgramFile(string name)
+        {
+            XmlDocument document = new XmlDocument();
+            if (File.Exists(ProgramFile(name)))
+                document.Load(ProgramFile(name));
+            return document;
+        }
+    }
+}

@@ -35,6 +35,7 @@ namespace ConnectorTests
             Set(config, "SdkUserName", @"DEMO\scomadmin");
             Set(config, "SdkPassword", Crypt.Encrypt("Scom@123"));
             Set(config, "ConnectorName", ConnectorName);
+            Set(Path.Combine(ProgramFolder, "eGManager.config"), "DiscoveredComponentTypes", "");
         }
 
         public override void Dispose()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml;
 using zenroTia.Common.Config;
@@ -68,7 +67,8 @@ namespace zenroTia.Integration.SCOM.Discovery
             admin.setMPStoreLocation(ProgramFile("ManagementPacks"));
             foreach (string type in types.Where(t => !discovered.Contains(t)))
             {
-                string status = ImportManagementPack(admin, type);
+                XmlDocument pack = DataProviderManager.DataSource.GetManagementPack(type);
+                string status = pack == null ? "The eG manager has no management pack for " + type + "." : admin.InstallMP(pack, "eG.Monitoring." + type);
                 if (status.Equals(string.Empty) || status.Equals("MP Already Exist"))
                 {
                     discovered.Add(type);
@@ -81,24 +81,6 @@ namespace zenroTia.Integration.SCOM.Discovery
                 }
             }
             return failed;
-        }
-
-        /// <summary>Takes the type's management pack from the eG manager and imports it.</summary>
-        internal static string ImportManagementPack(MPAdmin admin, string type)
-        {
-            XmlDocument pack = DataProviderManager.DataSource.GetManagementPack(type);
-            if (pack == null)
-                return "The eG manager has no management pack for " + type + ".";
-            string path = Path.Combine(Path.GetTempPath(), "eG.Monitoring." + type + ".xml");
-            pack.Save(path);
-            try
-            {
-                return admin.InstallMP(path, "eG.Monitoring." + type);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
 using Microsoft.EnterpriseManagement.Configuration.IO;
@@ -70,6 +71,21 @@ namespace zenroTia.Integration.SCOM.Helpers
             {
                 Logger.Error("Management pack " + name + " could not be deleted: " + ex.Message);
                 return ex.Message;
+            }
+        }
+
+        /// <summary>Imports a pack given as a document, as InstallMP(path, name) does.</summary>
+        internal string InstallMP(XmlDocument pack, string name)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name + "." + Guid.NewGuid().ToString("N") + ".xml");
+            pack.Save(path);
+            try
+            {
+                return InstallMP(path, name);
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
 

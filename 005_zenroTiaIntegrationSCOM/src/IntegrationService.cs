@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Xml;
 using zenroTia.Common.Config;
 using zenroTia.Common.Utilities;
+using zenroTia.Integration.SCOM.Discovery;
+using zenroTia.Integration.SCOM.Helpers;
 
 namespace zenroTia.Integration.SCOM
 {
@@ -53,6 +56,27 @@ namespace zenroTia.Integration.SCOM
 
         /// <summary>One cycle of the worker; true when it completed.</summary>
         public abstract bool RunCycle();
+
+        /// <summary>
+        /// Connects to SCOM with the service's settings and, as the connector named there, inserts
+        /// or updates the objects of insertOrUpdate and removes those of remove; failures are logged.
+        /// </summary>
+        protected bool UpdateScomObjects(List<Component> insertOrUpdate, List<Component> remove)
+        {
+            string sdkStatus = SDKService.Instance.Connect();
+            if (!sdkStatus.Equals(string.Empty))
+            {
+                Logger.Error(GetType().Name + ": could not connect to SCOM SDK service. " + sdkStatus);
+                return false;
+            }
+            string status = new SDKConnector().UpdateObjects(ConnectorSettings().ConnectorName, insertOrUpdate, remove);
+            if (!status.Equals(string.Empty))
+            {
+                Logger.Error(GetType().Name + ": objects could not be updated in SCOM. " + status);
+                return false;
+            }
+            return true;
+        }
 
         internal static string ProgramFile(string name)
         {

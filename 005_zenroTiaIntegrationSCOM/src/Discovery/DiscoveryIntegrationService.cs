@@ -43,12 +43,8 @@ namespace zenroTia.Integration.SCOM.Discovery
             List<string> failedTypes = ImportNewComponentTypes(components.Select(c => c.Type).Distinct());
             components.RemoveAll(c => failedTypes.Contains(c.Type));
 
-            string status = new SDKConnector().UpdateObjects(ConnectorSettings().ConnectorName, components, access.GetRemovedComponents());
-            if (!status.Equals(string.Empty))
-            {
-                Logger.Error("Discovery: components could not be updated in SCOM. " + status);
+            if (!UpdateScomObjects(components, access.GetRemovedComponents().Where(c => !failedTypes.Contains(c.Type)).ToList()))
                 return false;
-            }
             managerData.Save(ProgramFile("DiscoveryData.xml"));
             Logger.Info("Discovery: " + components.Count + " components updated in SCOM.");
             return failedTypes.Count == 0;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml;
 using zenroTia.Common.Utilities;
 using zenroTia.Integration.SCOM.Discovery;
-using zenroTia.Integration.SCOM.Helpers;
 using zenroTia.Manager.Data;
 
 namespace zenroTia.Integration.SCOM.State
@@ -24,18 +23,8 @@ namespace zenroTia.Integration.SCOM.State
             HashSet<string> discovered = new HashSet<string>(Component.Read(LoadProgramFile("DiscoveryData.xml")).Select(c => c.Key));
             List<Component> states = Component.Read(stateData).Where(c => discovered.Contains(c.Key) && c.State != null).ToList();
 
-            string sdkStatus = SDKService.Instance.Connect();
-            if (!sdkStatus.Equals(string.Empty))
-            {
-                Logger.Error("State: could not connect to SCOM SDK service. " + sdkStatus);
+            if (!UpdateScomObjects(states, new List<Component>()))
                 return false;
-            }
-            string status = new SDKConnector().UpdateObjects(ConnectorSettings().ConnectorName, states, new List<Component>());
-            if (!status.Equals(string.Empty))
-            {
-                Logger.Error("State: states could not be set in SCOM. " + status);
-                return false;
-            }
             stateData.Save(ProgramFile("StateData.xml"));
             Logger.Info("State: " + states.Count + " component states set in SCOM.");
             return true;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml;
 using zenroTia.Common.Utilities;
 using zenroTia.Integration.SCOM.Discovery;
-using zenroTia.Integration.SCOM.Helpers;
 
 namespace zenroTia.Integration.SCOM.State
 {
@@ -18,18 +17,8 @@ namespace zenroTia.Integration.SCOM.State
             List<Component> unknown = Component.Read(LoadProgramFile("DiscoveryData.xml")).Where(c => !known.Contains(c.Key)).ToList();
             unknown.ForEach(c => c.State = "Unknown");
 
-            string sdkStatus = SDKService.Instance.Connect();
-            if (!sdkStatus.Equals(string.Empty))
-            {
-                Logger.Error("Unknown state: could not connect to SCOM SDK service. " + sdkStatus);
+            if (!UpdateScomObjects(unknown, new List<Component>()))
                 return false;
-            }
-            string status = new SDKConnector().UpdateObjects(ConnectorSettings().ConnectorName, unknown, new List<Component>());
-            if (!status.Equals(string.Empty))
-            {
-                Logger.Error("Unknown state: states could not be set in SCOM. " + status);
-                return false;
-            }
             XmlDocument unknownState = new XmlDocument();
             XmlElement root = unknownState.CreateElement("UnknownState");
             unknownState.AppendChild(root);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Xml;
 using zenroTia.Common.Config;
@@ -76,6 +77,12 @@ namespace zenroTia.Integration.SCOM
                 return false;
             }
             return true;
+        }
+
+        /// <summary>The component types whose packs are imported (eGManager.config's DiscoveredComponentTypes).</summary>
+        internal static List<string> DiscoveredComponentTypes(eGManagerConfiguration managerConfig)
+        {
+            return managerConfig.ComponentTypeMPStartName.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).ToList();
         }
 
         internal static string ProgramFile(string name)

@@ -57,7 +57,7 @@ namespace zenroTia.Integration.SCOM.Discovery
         private List<string> ImportNewComponentTypes(IEnumerable<string> types)
         {
             eGManagerConfiguration managerConfig = new eGManagerConfiguration(ProgramFile("eGManager.config"));
-            List<string> discovered = managerConfig.ComponentTypeMPStartName.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            List<string> discovered = DiscoveredComponentTypes(managerConfig);
             List<string> failed = new List<string>();
             MPAdmin admin = new MPAdmin();
             admin.setMPStoreLocation(ProgramFile("ManagementPacks"));

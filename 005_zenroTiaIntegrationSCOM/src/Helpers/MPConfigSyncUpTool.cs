@@ -41,7 +41,7 @@ namespace zenroTia.Integration.SCOM.Helpers
             if (types.Count == 0)
             {
                 eGManagerConfiguration managerConfig = new eGManagerConfiguration(IntegrationService.ProgramFile("eGManager.config"));
-                types = managerConfig.ComponentTypeMPStartName.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).ToList();
+                types = IntegrationService.DiscoveredComponentTypes(managerConfig);
             }
 
             MPAdmin admin = new MPAdmin();

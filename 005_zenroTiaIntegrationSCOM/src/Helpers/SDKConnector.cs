@@ -99,11 +99,11 @@ namespace zenroTia.Integration.SCOM.Helpers
                 MonitoringConnector connector = GetConnector(connectorName);
                 if (connector == null)
                     return "Connector " + connectorName + " does not exist.";
-                MPAdmin admin = new MPAdmin();
+                IList<ManagementPack> installedPacks = Group.ManagementPacks.GetManagementPacks();
                 IncrementalDiscoveryData discoveryData = new IncrementalDiscoveryData();
                 foreach (Component component in insertOrUpdate)
                 {
-                    CreatableEnterpriseManagementObject instance = CreateObject(admin, component);
+                    CreatableEnterpriseManagementObject instance = CreateObject(installedPacks, component);
                     ManagementPackClass type = instance.Class;
                     instance[type, "ComponentType"].Value = component.Type;
                     if (component.State != null)
@@ -111,7 +111,7 @@ namespace zenroTia.Integration.SCOM.Helpers
                     discoveryData.Add(instance);
                 }
                 foreach (Component component in remove)
-                    discoveryData.Remove(CreateObject(admin, component));
+                    discoveryData.Remove(CreateObject(installedPacks, component));
                 discoveryData.Commit(connector);
                 return string.Empty;
             }
@@ -122,10 +122,10 @@ namespace zenroTia.Integration.SCOM.Helpers
             }
         }
 
-        private CreatableEnterpriseManagementObject CreateObject(MPAdmin admin, Component component)
+        private CreatableEnterpriseManagementObject CreateObject(IList<ManagementPack> installedPacks, Component component)
         {
             string className = "eG.Monitoring." + component.Type;
-            ManagementPack mp = admin.FindManagementPack(className);
+            ManagementPack mp = installedPacks.FirstOrDefault(p => p.Name == className);
             if (mp == null)
                 throw new ObjectNotFoundException("The management pack " + className + " is not imported.");
             ManagementPackClass type = Group.EntityTypes.GetClass(className, mp);

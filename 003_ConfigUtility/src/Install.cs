@@ -165,8 +165,7 @@ namespace ConfigUtility
             if (llbInstallConnector.Enabled | llbInstallConnector.Text.Equals("Pending"))
             {
 
-                lab_installconnectorservice.Font = new Font(lab_installconnectorservice.Font, FontStyle.Bold);
-                pbox_install_connectorservice.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_install_connectorservice, lab_installconnectorservice);
                 // Reset before the call, so a step that never reports success counts as failed.
                 mainform.autoInstalltionStatus = false;
                 mainform.ServiceInstall();
@@ -190,8 +189,7 @@ namespace ConfigUtility
             if (llbCreateConnector.Enabled | llbCreateConnector.Text.Equals("Pending"))
             {
 
-                lab_createconnectorconfig.Font = new Font(lab_createconnectorconfig.Font, FontStyle.Bold);
-                pbox_install_connector_config.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_install_connector_config, lab_createconnectorconfig);
                 mainform.autoInstalltionStatus = false;
                 mainform.CreateConnector();
 
@@ -211,8 +209,7 @@ namespace ConfigUtility
             if (llbImportMP.Enabled  | llbImportMP.Text.Equals("Pending"))
             {
 
-                lab_importMP.Font = new Font(lab_importMP.Font, FontStyle.Bold);
-                pbox_install_mp.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_install_mp, lab_importMP);
                 mainform.autoInstalltionStatus = false;
                 mainform.MpInstall();
 
@@ -232,8 +229,7 @@ namespace ConfigUtility
             if (llbOptimizeAgent.Enabled | llbOptimizeAgent.Text.Equals("Pending"))
             {
 
-                lab_optimizeagent.Font = new Font(lab_optimizeagent.Font, FontStyle.Bold);
-                pbox_install_agent.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_install_agent, lab_optimizeagent);
                 mainform.autoInstalltionStatus = false;
                 mainform.Optimization();
 
@@ -274,11 +270,32 @@ namespace ConfigUtility
         #region Success/Failed action scribe
 
         /// <summary>
+        /// Marks the step as running: bold label and the Process image. The bold font lays the task
+        /// table out again, which rebuilds the links, so this too runs on the dialog's own thread.
+        /// </summary>
+        private void ExecuteProcessAction(PictureBox picturebox, Label label)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<PictureBox, Label>(ExecuteProcessAction), picturebox, label);
+                return;
+            }
+            label.Font = new Font(label.Font, FontStyle.Bold);
+            picturebox.Image = ConfigurationTool.Properties.Resources.Process;
+        }
+
+        /// <summary>
         /// Disabling the link with the text "Completed" is what makes AutoInstall skip this step
         /// on a rerun.
         /// </summary>
         private void ExecuteSuccessAction(LinkLabel llabel, PictureBox picturebox, Label label)
         {
+            // The worker thread hands the change to the dialog's own thread, which paints the link.
+            if (InvokeRequired)
+            {
+                Invoke(new Action<LinkLabel, PictureBox, Label>(ExecuteSuccessAction), llabel, picturebox, label);
+                return;
+            }
             label.Font = new Font(label.Font, FontStyle.Regular);
             picturebox.Image = ConfigurationTool.Properties.Resources.Ok;
             llabel.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
@@ -292,6 +309,11 @@ namespace ConfigUtility
         /// </summary>
         private void ExecuteFailedAction(LinkLabel llabel, PictureBox picturebox, Label label)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<LinkLabel, PictureBox, Label>(ExecuteFailedAction), llabel, picturebox, label);
+                return;
+            }
             picturebox.Image = ConfigurationTool.Properties.Resources.Error;
             llabel.Enabled = true;
             llabel.Text = "Error";
@@ -306,6 +328,11 @@ namespace ConfigUtility
         /// </summary>
         private void ExecutePendingAction(LinkLabel llabel, PictureBox picturebox, Label label)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<LinkLabel, PictureBox, Label>(ExecutePendingAction), llabel, picturebox, label);
+                return;
+            }
             llabel.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
             llabel.Text = "Pending";
             llabel.Enabled = false;

@@ -155,8 +155,7 @@ namespace ConfigUtility
             if (llbUninstallConnector.Enabled | llbUninstallConnector.Text.Equals("Pending"))
             {
 
-                lab_uninstallconnectorservice.Font = new Font(lab_uninstallconnectorservice.Font, FontStyle.Bold);
-                pbox_uninstall_connectorservice.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_uninstall_connectorservice, lab_uninstallconnectorservice);
                 // Reset before the call, so a step that never reports success counts as failed.
                 mainform.autoUninstalltionStatus = false;
                 mainform.ServiceUninstall();
@@ -180,8 +179,7 @@ namespace ConfigUtility
             if (llbRemoveConnector.Enabled | llbRemoveConnector.Text.Equals("Pending"))
             {
 
-                lab_removingconnectorconfig.Font = new Font(lab_removingconnectorconfig.Font, FontStyle.Bold);
-                pbox_uninstall_connector_config.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_uninstall_connector_config, lab_removingconnectorconfig);
                 mainform.autoUninstalltionStatus = false;
                 mainform.RemoveConnector();
 
@@ -201,8 +199,7 @@ namespace ConfigUtility
             if (llbDeleteMP.Enabled  | llbDeleteMP.Text.Equals("Pending"))
             {
 
-                lab_deleteMP.Font = new Font(lab_deleteMP.Font, FontStyle.Bold);
-                pbox_uninstall_mp.Image = ConfigurationTool.Properties.Resources.Process;
+                ExecuteProcessAction(pbox_uninstall_mp, lab_deleteMP);
                 mainform.autoUninstalltionStatus = false;
                 mainform.MpUninstall();
 
@@ -243,11 +240,32 @@ namespace ConfigUtility
         #region Success/Failed action scribe
 
         /// <summary>
+        /// Marks the step as running: bold label and the Process image. The bold font lays the task
+        /// table out again, which rebuilds the links, so this too runs on the dialog's own thread.
+        /// </summary>
+        private void ExecuteProcessAction(PictureBox picturebox, Label label)
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<PictureBox, Label>(ExecuteProcessAction), picturebox, label);
+                return;
+            }
+            label.Font = new Font(label.Font, FontStyle.Bold);
+            picturebox.Image = ConfigurationTool.Properties.Resources.Process;
+        }
+
+        /// <summary>
         /// Disabling the link with the text "Completed" is what makes AutoUnInstall skip this step
         /// on a rerun.
         /// </summary>
         private void ExecuteSuccessAction(LinkLabel llabel, PictureBox picturebox, Label label)
         {
+            // The worker thread hands the change to the dialog's own thread, which paints the link.
+            if (InvokeRequired)
+            {
+                Invoke(new Action<LinkLabel, PictureBox, Label>(ExecuteSuccessAction), llabel, picturebox, label);
+                return;
+            }
             label.Font = new Font(label.Font, FontStyle.Regular);
             picturebox.Image = ConfigurationTool.Properties.Resources.Ok;
             llabel.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
@@ -261,6 +279,11 @@ namespace ConfigUtility
         /// </summary>
         private void ExecuteFailedAction(LinkLabel llabel, PictureBox picturebox, Label label)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<LinkLabel, PictureBox, Label>(ExecuteFailedAction), llabel, picturebox, label);
+                return;
+            }
             picturebox.Image = ConfigurationTool.Properties.Resources.Error;
             llabel.Enabled = true;
             llabel.Text = "Error";
@@ -275,6 +298,11 @@ namespace ConfigUtility
         /// </summary>
         private void ExecutePendingAction(LinkLabel llabel, PictureBox picturebox, Label label)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<LinkLabel, PictureBox, Label>(ExecutePendingAction), llabel, picturebox, label);
+                return;
+            }
             llabel.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
             llabel.Text = "Pending";
             llabel.Enabled = false;

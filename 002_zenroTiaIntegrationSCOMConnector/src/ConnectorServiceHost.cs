@@ -46,17 +46,17 @@ namespace zenroTia.Integration.SCOM.Connector
                 else
                 {
                     Logger.Info("Setup has NOT been Installed properly - eGConnector Service Failed to start.");
-                    Logger.EndLogging();
                     // Stop() is called from inside OnStart, so the service ends right after it
-                    // starts; logging is ended first so the failure message gets written.
+                    // starts; OnStop ends logging after its own stop messages.
                     Stop();
                 }
             }
             catch (Exception ex)
             {
-                // The exception is only logged, so the service reports as started even if
-                // manager.start() failed part way.
+                // A start that failed part way stops the service, and with it the workers that
+                // had already started, instead of reporting it as running.
                 Logger.Error("Error in starting Connector Service.", ex);
+                Stop();
             }
         }
 

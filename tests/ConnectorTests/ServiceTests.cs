@@ -114,6 +114,7 @@ namespace ConnectorTests
             Assert.DoesNotContain("ConnetorService has not been installed properly.", log);
             Assert.Contains("Setup has NOT been Installed properly - eGConnector Service Failed to start.", log);
             Assert.DoesNotContain("eGConnector Service Started.", log);
+            Assert.Contains("eGConnector Service Stopped.", log);
         }
     }
 }

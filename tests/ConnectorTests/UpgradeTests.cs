@@ -68,6 +68,21 @@ namespace ConnectorTests
             Assert.Equal("1", Value(target, "Key"));
         }
 
+        [Fact]
+        public void SettersAddAKeyThatTheFileLacks()
+        {
+            string connector = Write("connector.config", "");
+            new ConnectorConfiguration(connector).ConnectorName = "eG.Monitoring.Connector.MGR_01.admin";
+            Assert.Equal("eG.Monitoring.Connector.MGR_01.admin", Value(connector, "ConnectorName"));
+            string manager = Write("manager.config", "");
+            new eGManagerConfiguration(manager).eGSecondaryManagerURL = "http://127.0.0.1:7078";
+            Assert.Equal("http://127.0.0.1:7078", Value(manager, "eGSecondaryManagerURL"));
+            string setup = Write("SetupInfo.dat", "");
+            DateTime lastRun = new DateTime(2026, 1, 2, 3, 4, 5);
+            new SetupConfiguration(setup).BidirectionalLastRunTime = lastRun;
+            Assert.Equal(lastRun, new SetupConfiguration(setup).BidirectionalLastRunTime);
+        }
+
         [Theory]
         [InlineData("7", "7.0.0.0")]
         [InlineData("7.2", "7.2.0.0")]

@@ -84,16 +84,16 @@ namespace zenroTia.Common.Config
         {
             get
             {
-                string currentAssembly = Assembly.GetCallingAssembly().FullName;
-                if (currentAssembly.StartsWith("SCOMIntegration") || currentAssembly.StartsWith("ConnectorSetup") || currentAssembly.StartsWith("eGSystemInterface") || currentAssembly.StartsWith("MPAuthoringTool") || currentAssembly.Contains("SCOMUpgradation"))
+                string currentAssembly = Assembly.GetCallingAssembly().GetName().Name;
+                if (currentAssembly.Equals("SCOMIntegration") || currentAssembly.Equals("ConnectorSetup") || currentAssembly.Equals("eGSystemInterface") || currentAssembly.Equals("MPAuthoringTool") || currentAssembly.Equals("SCOMUpgradation"))
                     return Crypt.Decrypt(get("SdkPassword"));
                 else
                     throw new SecurityException("Unauthorized method access.");
             }
             set
             {
-                string currentAssembly = Assembly.GetCallingAssembly().FullName;
-                if (currentAssembly.StartsWith("SCOMIntegration") || currentAssembly.StartsWith("ConnectorSetup"))
+                string currentAssembly = Assembly.GetCallingAssembly().GetName().Name;
+                if (currentAssembly.Equals("SCOMIntegration") || currentAssembly.Equals("ConnectorSetup"))
                     set("SdkPassword", Crypt.Encrypt(value));
                 else
                     throw new SecurityException("Unauthorized method access.");
@@ -481,7 +481,11 @@ namespace zenroTia.Common.Config
 
         private void set(string key, string value)
         {
-            config.AppSettings.Settings[key].Value = value;
+            // A key that the file lacks yet (an older file, or a new setting) is added.
+            if (config.AppSettings.Settings[key] != null)
+                config.AppSettings.Settings[key].Value = value;
+            else
+                config.AppSettings.Settings.Add(key, value);
             config.Save(ConfigurationSaveMode.Modified);
         }
         #endregion

@@ -104,8 +104,8 @@ namespace zenroTia.Common.Config
 
         public static string OldEncrypt(string text)
         {
-            string currentAssembly = Assembly.GetCallingAssembly().FullName;
-            if (currentAssembly.StartsWith("SCOMIntegration") || currentAssembly.StartsWith("ConnectorSetup") || currentAssembly.StartsWith("eGSystemInterface") || currentAssembly.StartsWith("MPAuthoringTool") || currentAssembly.Contains("SCOMUpgradation"))
+            string currentAssembly = Assembly.GetCallingAssembly().GetName().Name;
+            if (currentAssembly.Equals("SCOMIntegration") || currentAssembly.Equals("ConnectorSetup") || currentAssembly.Equals("eGSystemInterface") || currentAssembly.Equals("MPAuthoringTool") || currentAssembly.Equals("SCOMUpgradation"))
                 return OldEncryption(text);
             else
                 throw new SecurityException("Unauthorized method access.");
@@ -146,8 +146,8 @@ namespace zenroTia.Common.Config
 
         public static string OldDecrypt(string text)
         {
-            string currentAssembly = Assembly.GetCallingAssembly().FullName;
-            if (currentAssembly.StartsWith("SCOMIntegration") || currentAssembly.StartsWith("ConnectorSetup") || currentAssembly.StartsWith("eGSystemInterface") || currentAssembly.StartsWith("MPAuthoringTool") || currentAssembly.Contains("SCOMUpgradation"))
+            string currentAssembly = Assembly.GetCallingAssembly().GetName().Name;
+            if (currentAssembly.Equals("SCOMIntegration") || currentAssembly.Equals("ConnectorSetup") || currentAssembly.Equals("eGSystemInterface") || currentAssembly.Equals("MPAuthoringTool") || currentAssembly.Equals("SCOMUpgradation"))
                 return OldDecryption(text);
             else
                 throw new SecurityException("Unauthorized method access.");

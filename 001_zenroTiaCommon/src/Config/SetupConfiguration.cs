@@ -73,7 +73,7 @@ namespace zenroTia.Common.Config
             }
             set
             {
-                if (Assembly.GetCallingAssembly().FullName.StartsWith("ConnectorSetup"))
+                if (Assembly.GetCallingAssembly().GetName().Name.Equals("ConnectorSetup"))
                     set("ConnectorService", Convert.ToString(value));
                 else
                     throw new SecurityException("Unauthorized method access.");
@@ -88,7 +88,7 @@ namespace zenroTia.Common.Config
             }
             set
             {
-                if (Assembly.GetCallingAssembly().FullName.StartsWith("ConnectorSetup"))
+                if (Assembly.GetCallingAssembly().GetName().Name.Equals("ConnectorSetup"))
                     set("ConnectorConfiguration", Convert.ToString(value));
                 else
                     throw new SecurityException("Unauthorized method access.");
@@ -103,7 +103,7 @@ namespace zenroTia.Common.Config
             }
             set
             {
-                if (Assembly.GetCallingAssembly().FullName.StartsWith("ConnectorSetup"))
+                if (Assembly.GetCallingAssembly().GetName().Name.Equals("ConnectorSetup"))
                     set("ManagementPacks", Convert.ToString(value));
                 else
                     throw new SecurityException("Unauthorized method access.");
@@ -135,7 +135,11 @@ namespace zenroTia.Common.Config
 
         private void set(string key, string value)
         {
-            config.AppSettings.Settings[key].Value = value;
+            // A key that the file lacks yet (an older file, or a new setting) is added.
+            if (config.AppSettings.Settings[key] != null)
+                config.AppSettings.Settings[key].Value = value;
+            else
+                config.AppSettings.Settings.Add(key, value);
             config.Save(ConfigurationSaveMode.Modified);
         }
     }

@@ -79,16 +79,16 @@ namespace zenroTia.Common.Config
         {
             get
             {
-                string currentAssembly = Assembly.GetCallingAssembly().FullName;
-                if (currentAssembly.StartsWith("eGSystemInterface") || currentAssembly.StartsWith("ConnectorSetup") || currentAssembly.StartsWith("SCOMIntegration") || currentAssembly.Contains("SCOMUpgradation"))
+                string currentAssembly = Assembly.GetCallingAssembly().GetName().Name;
+                if (currentAssembly.Equals("eGSystemInterface") || currentAssembly.Equals("ConnectorSetup") || currentAssembly.Equals("SCOMIntegration") || currentAssembly.Equals("SCOMUpgradation"))
                     return Crypt.Decrypt(get("eGPassword"));
                 else
                     throw new SecurityException("Unauthorized method access.");
             }
             set
             {
-                string currentAssembly = Assembly.GetCallingAssembly().FullName;
-                if (currentAssembly.StartsWith("eGSystemInterface") || currentAssembly.StartsWith("ConnectorSetup") || currentAssembly.StartsWith("SCOMIntegration"))
+                string currentAssembly = Assembly.GetCallingAssembly().GetName().Name;
+                if (currentAssembly.Equals("eGSystemInterface") || currentAssembly.Equals("ConnectorSetup") || currentAssembly.Equals("SCOMIntegration"))
                     set("eGPassword", Crypt.Encrypt(value));
                 else
                     throw new SecurityException("Unauthorized method access.");
@@ -201,7 +201,11 @@ namespace zenroTia.Common.Config
 
         private void set(string key, string value)
         {
-            config.AppSettings.Settings[key].Value = value;
+            // A key that the file lacks yet (an older file, or a new setting) is added.
+            if (config.AppSettings.Settings[key] != null)
+                config.AppSettings.Settings[key].Value = value;
+            else
+                config.AppSettings.Settings.Add(key, value);
             config.Save(ConfigurationSaveMode.Modified);
         }
     }

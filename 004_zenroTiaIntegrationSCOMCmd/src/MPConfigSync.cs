@@ -151,17 +151,19 @@ namespace zenroTia.Integration.SCOM.Cmd
         /// <returns>bool</returns>
         private bool stopEgSCOMConnectorService(string serviceName, string connectorProcessName)
         {
+            ServiceController sc = null;
             try
             {
                 int timeoutMilliseconds = 120;
 
                 // For an unknown service name, reading Status throws, and the catch returns false.
-                ServiceController sc = new ServiceController(serviceName);
-                // A service that is already stopped or stopping counts as success without any
-                // waiting.
-                if (sc.Status != ServiceControllerStatus.StopPending && sc.Status != ServiceControllerStatus.Stopped)
+                sc = new ServiceController(serviceName);
+                // A stopped service counts as success without any waiting; one that is already
+                // stopping is not stopped again, but is waited for like a running one.
+                if (sc.Status != ServiceControllerStatus.Stopped)
                 {
-                    sc.Stop();
+                    if (sc.Status != ServiceControllerStatus.StopPending)
+                        sc.Stop();
                     // If the Stopped status is not reached within 120 seconds, WaitForStatus
                     // throws and the method returns false.
                     sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(timeoutMilliseconds));
@@ -189,6 +191,12 @@ namespace zenroTia.Integration.SCOM.Cmd
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                // The controller's handle is released however the method ends.
+                if (sc != null)
+                    sc.Dispose();
             }
         }
 

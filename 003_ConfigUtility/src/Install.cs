@@ -101,6 +101,10 @@ namespace ConfigUtility
         #region Cancel button
         private void btn_install_cancel_Click(object sender, EventArgs e)
         {
+            // While the steps still run, Cancel waits for them: closing now would dispose the
+            // dialog under the worker and record the run as ended.
+            if (bWorker_install.IsBusy)
+                return;
             // install_status is true only when every step succeeded; clearing the step flags
             // stops the next dialog from restoring stale states.
             if (install_status)
@@ -173,6 +177,7 @@ namespace ConfigUtility
                 if (mainform.autoInstalltionStatus)
                 {
                     ExecuteSuccessAction(llbInstallConnector, pbox_install_connectorservice, lab_installconnectorservice);
+                    MainForm.isIntstallstepOneError = false;
                 }
                 else
                 {
@@ -196,6 +201,7 @@ namespace ConfigUtility
                 if (mainform.autoInstalltionStatus)
                 {
                     ExecuteSuccessAction(llbCreateConnector, pbox_install_connector_config, lab_createconnectorconfig);
+                    MainForm.isIntstallstepTwoError = false;
                 }
                 else
                 {
@@ -216,6 +222,7 @@ namespace ConfigUtility
                 if (mainform.autoInstalltionStatus)
                 {
                     ExecuteSuccessAction(llbImportMP, pbox_install_mp, lab_importMP);
+                    MainForm.isIntstallstepThreeError = false;
                 }
                 else
                 {
@@ -236,6 +243,7 @@ namespace ConfigUtility
                 if (mainform.autoInstalltionStatus)
                 {
                     ExecuteSuccessAction(llbOptimizeAgent, pbox_install_agent, lab_optimizeagent);
+                    MainForm.isIntstallstepFourError = false;
                 }
                 else
                 {
@@ -246,23 +254,26 @@ namespace ConfigUtility
             #endregion
 
             #region Status(Success & Error)
-
-            // Overall failure is read from the label colours; only ExecuteFailedAction sets red,
-            // and ExecutePendingAction restores black.
-            if (lab_installconnectorservice.ForeColor.Equals(Color.Red) | lab_createconnectorconfig.ForeColor.Equals(Color.Red) | lab_importMP.ForeColor.Equals(Color.Red) | lab_optimizeagent.ForeColor.Equals(Color.Red))
+            // The closing status and the main window's inputs are set on their own thread.
+            Invoke(new Action(() =>
             {
-                install_status = false;
-                lab_install_status.ForeColor = Color.Red;
-                lab_install_status.Text = "Setup has been completed with errors.";
-                MainForm.Instance.UpdateReadOnlyStatus();
-            }
-            else
-            {
+                // Overall failure is read from the label colours; only ExecuteFailedAction sets red,
+                // and ExecutePendingAction restores black.
+                if (lab_installconnectorservice.ForeColor.Equals(Color.Red) | lab_createconnectorconfig.ForeColor.Equals(Color.Red) | lab_importMP.ForeColor.Equals(Color.Red) | lab_optimizeagent.ForeColor.Equals(Color.Red))
+                {
+                    install_status = false;
+                    lab_install_status.ForeColor = Color.Red;
+                    lab_install_status.Text = "Setup has been completed with errors.";
+                    MainForm.Instance.UpdateReadOnlyStatus();
+                }
+                else
+                {
 
-                install_status = true;
-                lab_install_status.Text = "Setup has been completed successfully.";
-                MainForm.Instance.UpdateReadOnlyStatus();
-            }
+                    install_status = true;
+                    lab_install_status.Text = "Setup has been completed successfully.";
+                    MainForm.Instance.UpdateReadOnlyStatus();
+                }
+            }));
             #endregion
         }
         #endregion

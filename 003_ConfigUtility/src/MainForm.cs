@@ -1875,14 +1875,10 @@ namespace ConfigUtility
                 SDKService sdkService = SDKService.Instance;
 
                 string mgname = sdkService.GetManagementGroupName();
-                if (null == mgname)
-                {
-                    return;
-                }
 
                 // The queue size is set per management group, so the key path includes the group
-                // name reported by the SDK.
-                RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\HealthService\Parameters\Management Groups\" + mgname, true);
+                // name reported by the SDK; without a group name only the values above decide.
+                RegistryKey regKey = null == mgname ? null : Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\HealthService\Parameters\Management Groups\" + mgname, true);
                 if (regKey != null)
                 {
                     object o = regKey.GetValue("MaximumQueueSizeKb");
@@ -2212,6 +2208,14 @@ namespace ConfigUtility
         /// </summary>
         internal void backgroundFormLoader_DoWork(object sender, DoWorkEventArgs e)
         {
+            // The actions read and change this form's controls and show its message boxes, so they
+            // run on the form's own thread; the worker waits for them.
+            if (InvokeRequired)
+            {
+                Invoke(new DoWorkEventHandler(backgroundFormLoader_DoWork), sender, e);
+                return;
+            }
+
             //Disabling the tabs
             tabsetup.Parent.Enabled = false;
             btnok.Enabled = false;

@@ -92,6 +92,10 @@ namespace ConfigUtility
         #region Cancel button
         private void btn_uninstall_cancel_Click(object sender, EventArgs e)
         {
+            // While the steps still run, Cancel waits for them: closing now would dispose the
+            // dialog under the worker and record the run as ended.
+            if (bWorker_uninstall.IsBusy)
+                return;
             // uninstall_status is true only when every step succeeded; clearing the step flags
             // stops the next dialog from restoring stale states.
             if (uninstall_status)
@@ -163,6 +167,7 @@ namespace ConfigUtility
                 if (mainform.autoUninstalltionStatus)
                 {
                     ExecuteSuccessAction(llbUninstallConnector, pbox_uninstall_connectorservice, lab_uninstallconnectorservice);
+                    MainForm.isUnIntstallstepOneError = false;
                 }
                 else
                 {
@@ -186,6 +191,7 @@ namespace ConfigUtility
                 if (mainform.autoUninstalltionStatus)
                 {
                     ExecuteSuccessAction(llbRemoveConnector, pbox_uninstall_connector_config, lab_removingconnectorconfig);
+                    MainForm.isUnIntstallstepTwoError = false;
                 }
                 else
                 {
@@ -206,6 +212,7 @@ namespace ConfigUtility
                 if (mainform.autoUninstalltionStatus)
                 {
                     ExecuteSuccessAction(llbDeleteMP, pbox_uninstall_mp, lab_deleteMP);
+                    MainForm.isUnIntstallstepThreeError = false;
                 }
                 else
                 {
@@ -216,23 +223,26 @@ namespace ConfigUtility
             #endregion
 
             #region Status(Success & Error)
-
-            // Overall failure is read from the label colours; only ExecuteFailedAction sets red,
-            // and ExecutePendingAction restores black.
-            if (lab_uninstallconnectorservice.ForeColor.Equals(Color.Red) | lab_removingconnectorconfig.ForeColor.Equals(Color.Red) | lab_deleteMP.ForeColor.Equals(Color.Red))
+            // The closing status and the main window's inputs are set on their own thread.
+            Invoke(new Action(() =>
             {
-                uninstall_status = false;
-                lab_unstall_status.ForeColor = Color.Red;
-                lab_unstall_status.Text = "Setup has been completed with errors.";
-                MainForm.Instance.UpdateReadOnlyStatus();
-            }
-            else
-            {
+                // Overall failure is read from the label colours; only ExecuteFailedAction sets red,
+                // and ExecutePendingAction restores black.
+                if (lab_uninstallconnectorservice.ForeColor.Equals(Color.Red) | lab_removingconnectorconfig.ForeColor.Equals(Color.Red) | lab_deleteMP.ForeColor.Equals(Color.Red))
+                {
+                    uninstall_status = false;
+                    lab_unstall_status.ForeColor = Color.Red;
+                    lab_unstall_status.Text = "Setup has been completed with errors.";
+                    MainForm.Instance.UpdateReadOnlyStatus();
+                }
+                else
+                {
 
-                uninstall_status = true;
-                lab_unstall_status.Text = "Setup has been completed successfully.";
-                MainForm.Instance.UpdateReadOnlyStatus();
-            }
+                    uninstall_status = true;
+                    lab_unstall_status.Text = "Setup has been completed successfully.";
+                    MainForm.Instance.UpdateReadOnlyStatus();
+                }
+            }));
             #endregion
         }
         #endregion

@@ -2014,20 +2014,20 @@ namespace ConfigUtility
                 // then starts it unless it is already starting or running. Each wait allows up to
                 // 180 seconds. Any exception, including a wait timeout, returns false.
                 string serviceName = "HealthService";
-                int timeoutMilliseconds = 180;
+                int timeoutSeconds = 180;
                 ServiceController svc = new ServiceController(serviceName);
 
                 if ((svc.Status != System.ServiceProcess.ServiceControllerStatus.StopPending) && (svc.Status != System.ServiceProcess.ServiceControllerStatus.Stopped))
                 {
                     svc.Stop();
-                    svc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(timeoutMilliseconds));
+                    svc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(timeoutSeconds));
                     System.Threading.Thread.Sleep(new TimeSpan(0, 0, 3));
                 }
 
                 if ((svc.Status != System.ServiceProcess.ServiceControllerStatus.StartPending) && (svc.Status != System.ServiceProcess.ServiceControllerStatus.Running))
                 {
                     svc.Start();
-                    svc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.FromSeconds(timeoutMilliseconds));
+                    svc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.FromSeconds(timeoutSeconds));
                 }
                 return true;
             }

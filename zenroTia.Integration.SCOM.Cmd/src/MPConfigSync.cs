@@ -154,7 +154,7 @@ namespace zenroTia.Integration.SCOM.Cmd
             ServiceController sc = null;
             try
             {
-                int timeoutMilliseconds = 120;
+                int timeoutSeconds = 120;
 
                 // For an unknown service name, reading Status throws, and the catch returns false.
                 sc = new ServiceController(serviceName);
@@ -166,7 +166,7 @@ namespace zenroTia.Integration.SCOM.Cmd
                         sc.Stop();
                     // If the Stopped status is not reached within 120 seconds, WaitForStatus
                     // throws and the method returns false.
-                    sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(timeoutMilliseconds));
+                    sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(timeoutSeconds));
                     Thread.Sleep(new TimeSpan(0, 0, 2));
                     // GetProcessesByName wants the name without its extension, so "Connector.exe"
                     // becomes "Connector". Everything from the first dot onward is dropped.

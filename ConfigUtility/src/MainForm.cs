@@ -1854,19 +1854,19 @@ namespace ConfigUtility
                 RegistryKey myKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\HealthService\Parameters");
                 if (myKey != null)
                 {
-                    object o1 = myKey.GetValue("Persistence Version Store Maximum");
-                    object o2 = myKey.GetValue("Persistence Cache Maximum");
-                    object o3 = myKey.GetValue("State Queue Items");
-                    object o4 = myKey.GetValue("Persistence Checkpoint Depth Maximum");
-                    object o5 = myKey.GetValue("Persistence Initial Database Page Count");
-                    object o6 = myKey.GetValue("Persistence Maximum Sessions");
-                    object o7 = myKey.GetValue("Persistence Page Hint Cache Size");
-                    object o8 = myKey.GetValue("Maximum Global Pending Data");
+                    object versionStoreMaximum = myKey.GetValue("Persistence Version Store Maximum");
+                    object cacheMaximum = myKey.GetValue("Persistence Cache Maximum");
+                    object stateQueueItems = myKey.GetValue("State Queue Items");
+                    object checkpointDepthMaximum = myKey.GetValue("Persistence Checkpoint Depth Maximum");
+                    object initialDatabasePageCount = myKey.GetValue("Persistence Initial Database Page Count");
+                    object maximumSessions = myKey.GetValue("Persistence Maximum Sessions");
+                    object pageHintCacheSize = myKey.GetValue("Persistence Page Hint Cache Size");
+                    object maximumGlobalPendingData = myKey.GetValue("Maximum Global Pending Data");
                     myKey.Close();
 
                     // These thresholds must match the values written in Optimization.
-                    if (Convert.ToDecimal(o1) < 65536 || Convert.ToDecimal(o2) < 1048576 || Convert.ToDecimal(o3) < 250000 || Convert.ToDecimal(o4) < 52428800
-                        || Convert.ToDecimal(o5) < 12800 || Convert.ToDecimal(o6) < 16 || Convert.ToDecimal(o7) < 32768 || Convert.ToDecimal(o8) < 76800)
+                    if (Convert.ToDecimal(versionStoreMaximum) < 65536 || Convert.ToDecimal(cacheMaximum) < 1048576 || Convert.ToDecimal(stateQueueItems) < 250000 || Convert.ToDecimal(checkpointDepthMaximum) < 52428800
+                        || Convert.ToDecimal(initialDatabasePageCount) < 12800 || Convert.ToDecimal(maximumSessions) < 16 || Convert.ToDecimal(pageHintCacheSize) < 32768 || Convert.ToDecimal(maximumGlobalPendingData) < 76800)
                     {
                         ChangeReqVersionCacheMax = true;
                     }
@@ -1881,11 +1881,11 @@ namespace ConfigUtility
                 RegistryKey regKey = null == mgname ? null : Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\HealthService\Parameters\Management Groups\" + mgname, true);
                 if (regKey != null)
                 {
-                    object o = regKey.GetValue("MaximumQueueSizeKb");
+                    object maximumQueueSizeKb = regKey.GetValue("MaximumQueueSizeKb");
                     regKey.Close();
 
                     // 262144 KB = 256 MB.
-                    if (Convert.ToDecimal(o) < 262144)
+                    if (Convert.ToDecimal(maximumQueueSizeKb) < 262144)
                     {
                         ChangeReqGlobalQuotaMax = true;
                     }

@@ -1648,7 +1648,7 @@ namespace ConfigUtility
                 string[] args = { "EventLog created successfully" };
                 // Writes event 1001 through the new source, which confirms the log accepts
                 // entries. A failure here fails the whole install step.
-                EventInstance myEvent = new EventInstance(Int32.Parse("1001"), 0, EventLogEntryType.Information);
+                EventInstance myEvent = new EventInstance(1001, 0, EventLogEntryType.Information);
                 MyLog.WriteEvent(myEvent, args);
                 MyLog.Close();
 
@@ -1938,14 +1938,14 @@ namespace ConfigUtility
                 {
                     // Written as DWORD values equal to the thresholds in CheckSCOMAgentParameters;
                     // keep both lists in step.
-                    myKey.SetValue("Persistence Version Store Maximum", Convert.ToDecimal(65536),Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("Persistence Cache Maximum", Convert.ToDecimal(1048576), Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("State Queue Items", Convert.ToDecimal(250000), Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("Persistence Checkpoint Depth Maximum", Convert.ToDecimal(52428800), Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("Persistence Initial Database Page Count", Convert.ToDecimal(12800), Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("Persistence Maximum Sessions", Convert.ToDecimal(16), Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("Persistence Page Hint Cache Size", Convert.ToDecimal(32768), Microsoft.Win32.RegistryValueKind.DWord);
-                    myKey.SetValue("Maximum Global Pending Data", Convert.ToDecimal(76800), Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Persistence Version Store Maximum", 65536,Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Persistence Cache Maximum", 1048576, Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("State Queue Items", 250000, Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Persistence Checkpoint Depth Maximum", 52428800, Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Persistence Initial Database Page Count", 12800, Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Persistence Maximum Sessions", 16, Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Persistence Page Hint Cache Size", 32768, Microsoft.Win32.RegistryValueKind.DWord);
+                    myKey.SetValue("Maximum Global Pending Data", 76800, Microsoft.Win32.RegistryValueKind.DWord);
                     myKey.Close();
                 }
 
@@ -1958,7 +1958,7 @@ namespace ConfigUtility
                         RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\HealthService\Parameters\Management Groups\" + mgname, true);
                         if (regKey != null)
                         {
-                            regKey.SetValue("MaximumQueueSizeKb", Convert.ToDecimal(262144), Microsoft.Win32.RegistryValueKind.DWord);
+                            regKey.SetValue("MaximumQueueSizeKb", 262144, Microsoft.Win32.RegistryValueKind.DWord);
                             regKey.Close();
                         }
                         labProcesStatus.Text = "Restarting SCOM Agent service...";

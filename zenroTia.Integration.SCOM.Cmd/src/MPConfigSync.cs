@@ -49,8 +49,7 @@ namespace zenroTia.Integration.SCOM.Cmd
             // still goes to the sync tool.
             List<string> componentTypes = getCompTypesFromUserInputs();
             // If the service settings cannot be read, the run ends before the service is touched.
-            bool init = initialize();
-            if (!init)
+            if (!initialize())
             {
                 Logger.Error("Initialization Failed.", true);
                 return;
@@ -69,8 +68,7 @@ namespace zenroTia.Integration.SCOM.Cmd
                 Thread.Sleep(new TimeSpan(0, 0, 2));
                 Logger.Info("\neG SCOM Connector Service has been stopped successfully.", true);
                 Logger.Info("\nStarting MP Config Sync Up Process...", true);
-                bool process = new MPConfigSyncUpTool(componentTypes).startMPConfigSync();                
-                if (process)
+                if (new MPConfigSyncUpTool(componentTypes).startMPConfigSync())
                 {
                     showSuccessMsg();
                     showNote();
@@ -114,13 +112,12 @@ namespace zenroTia.Integration.SCOM.Cmd
             {
                 if (userInputs != null && userInputs.Length > 0)
                 {
-                    int index = 0;
                     foreach (var item in userInputs)
                     {
                         // Each argument may hold several comma-separated types. For example, "A,
                         // B" "C,A" gives A, B and C. Blank pieces are skipped, and the set drops
                         // duplicates after trimming.
-                        string[] arr = userInputs[index].Split(',');
+                        string[] arr = item.Split(',');
                         foreach (string s in arr)
                         {
                             if (!string.IsNullOrEmpty(s) && !string.IsNullOrWhiteSpace(s))
@@ -128,8 +125,6 @@ namespace zenroTia.Integration.SCOM.Cmd
                                 componentTypes.Add(s.Trim());
                             }
                         }
-
-                        index++;
                     }
                 }
             }

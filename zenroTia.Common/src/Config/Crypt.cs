@@ -17,10 +17,6 @@ namespace zenroTia.Common.Config
 
        static Crypt()
         {
-            cryptPassword = string.Empty;
-            Salt = string.Empty;
-            HashAlgorithm = string.Empty;
-            InitialVector = string.Empty;
             PasswordIterations = 2;
             KeySize = 256;
             cryptPassword = "<crypt-password>";
@@ -37,10 +33,9 @@ namespace zenroTia.Common.Config
             {
                 if (!string.IsNullOrEmpty(text))
                 {
-                    string PlainText = text;
                     byte[] InitialVectorBytes = System.Text.Encoding.ASCII.GetBytes(InitialVector);
                     byte[] SaltValueBytes = System.Text.Encoding.ASCII.GetBytes(Salt);
-                    byte[] PlainTextBytes = System.Text.Encoding.UTF8.GetBytes(PlainText);
+                    byte[] PlainTextBytes = System.Text.Encoding.UTF8.GetBytes(text);
                     PasswordDeriveBytes DerivedPassword = new PasswordDeriveBytes(cryptPassword, SaltValueBytes, HashAlgorithm, PasswordIterations);
                     byte[] KeyBytes = DerivedPassword.GetBytes(KeySize / 8);
                     RijndaelManaged SymmetricKey = new RijndaelManaged();
@@ -73,10 +68,9 @@ namespace zenroTia.Common.Config
             {
                 if (!string.IsNullOrEmpty(text))
                 {
-                    string CipherText = text;
                     byte[] InitialVectorBytes = System.Text.Encoding.ASCII.GetBytes(InitialVector);
                     byte[] SaltValueBytes = System.Text.Encoding.ASCII.GetBytes(Salt);
-                    byte[] CipherTextBytes = Convert.FromBase64String(CipherText);
+                    byte[] CipherTextBytes = Convert.FromBase64String(text);
                     PasswordDeriveBytes DerivedPassword = new PasswordDeriveBytes(cryptPassword, SaltValueBytes, HashAlgorithm, PasswordIterations);
                     byte[] KeyBytes = DerivedPassword.GetBytes(KeySize / 8);
                     RijndaelManaged SymmetricKey = new RijndaelManaged();
@@ -159,9 +153,8 @@ namespace zenroTia.Common.Config
             {
                 if (!string.IsNullOrEmpty(text))
                 {
-                    string seed = text;
                     int keyCode = 124;
-                    string[] str = seed.Split(':');
+                    string[] str = text.Split(':');
                     int len = str.Length;
                     int iLen = len;
                     byte[] newBytes = new byte[len];

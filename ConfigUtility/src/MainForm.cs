@@ -1412,10 +1412,10 @@ namespace ConfigUtility
 
                         labProcesStatus.Text = "Removing Connector Configuration...";
                         labProcesStatus.Refresh();
-                        string status2 = eG_Connector.RemoveConnector(conectorName);
+                        string removeStatus = eG_Connector.RemoveConnector(conectorName);
                         System.Threading.Thread.Sleep(new TimeSpan(0, 0, 5));
                         // Both empty text and "Success" count as the connector being removed.
-                        if (status2.Equals(string.Empty) || status2.Equals("Success"))
+                        if (removeStatus.Equals(string.Empty) || removeStatus.Equals("Success"))
                         {
                             try
                             {
@@ -1535,11 +1535,11 @@ namespace ConfigUtility
 
                             if (cboxcustomsetup.Checked)
                             {
-                                MessageBox.Show("Failed to remove connector configuration from the SCOM server." + status2, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show("Failed to remove connector configuration from the SCOM server." + removeStatus, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                             else
                             {
-                                removeConnectorConfigError = "Failed to remove connector configuration from the SCOM server." + status2;
+                                removeConnectorConfigError = "Failed to remove connector configuration from the SCOM server." + removeStatus;
                             }
                         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Security;
 using Microsoft.EnterpriseManagement;
 using zenroTia.Common.Config;
@@ -57,7 +56,7 @@ namespace zenroTia.Integration.SCOM.Helpers
         /// </summary>
         public string Connect()
         {
-            ConnectorConfiguration config = new ConnectorConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConnectorService.exe.config"));
+            ConnectorConfiguration config = IntegrationService.ConnectorSettings();
             return Connect(config.ManagementServer, config.SdkUserName, config.SdkPassword);
         }
 

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using eG.Manager.Data;
 using zenroTia.Common.Config;
 using zenroTia.Common.Utilities;
+using zenroTia.Integration.SCOM;
 
 namespace zenroTia.Manager.Data
 {
@@ -27,7 +27,7 @@ namespace zenroTia.Manager.Data
         {
             try
             {
-                eGManagerConfiguration config = new eGManagerConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "eGManager.config"));
+                eGManagerConfiguration config = new eGManagerConfiguration(IntegrationService.ProgramFile("eGManager.config"));
                 XmlDataSource.ManagerExcludeVersion = config.eGmanagerExcludeVersion;
                 List<string> urls = new List<string>();
                 urls.Add(config.eGManagerURL);

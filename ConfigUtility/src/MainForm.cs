@@ -307,16 +307,16 @@ namespace ConfigUtility
             // Pending states such as StartPending or StopPending leave the status label and the
             // Start/Stop buttons as they were. Only the install and uninstall buttons switch. This
             // runs on the 30-second timer as well as after setup changes.
-            string connectors = getConnectorServiceStatus();
-            if (!connectors.Equals("Service Not Installed"))
+            string connectorServiceStatus = getConnectorServiceStatus();
+            if (!connectorServiceStatus.Equals("Service Not Installed"))
             {
-                if (connectors.Equals("Running"))
+                if (connectorServiceStatus.Equals("Running"))
                 {
                     labconectorservicestatus.Text = "Started";
                     btnStart.Enabled = false;
                     btnstop.Enabled = true;
                 }
-                else if (connectors.Equals("Stopped"))
+                else if (connectorServiceStatus.Equals("Stopped"))
                 {
                     labconectorservicestatus.Text = "Stopped";
                     btnStart.Enabled = true;
@@ -431,9 +431,9 @@ namespace ConfigUtility
                     //Saving eGmanager user name
                     bool isegusernameSaved = false;
 
-                    Regex urlvalidator = new Regex(@"^[a-zA-Z0-9._@/\\]*$");//Valid User Name 
+                    Regex userNameValidator = new Regex(@"^[a-zA-Z0-9._@/\\]*$");//Valid User Name 
 
-                    if (urlvalidator.IsMatch(egusername))
+                    if (userNameValidator.IsMatch(egusername))
                     {
                         egusername = egusername.Replace('\\', '/');
                         managerConfig.eGUser = egusername;

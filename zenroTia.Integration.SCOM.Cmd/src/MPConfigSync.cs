@@ -32,8 +32,8 @@ namespace zenroTia.Integration.SCOM.Cmd
             try
             {
                 MPConfigSync.userInputs = args;
-                MPConfigSync mpcnfgSync = new MPConfigSync();
-                mpcnfgSync.Start();
+                MPConfigSync mpConfigSync = new MPConfigSync();
+                mpConfigSync.Start();
                 Logger.Info("\nMP Config Sync Process Has Been Finished!.", true);
             }
             catch (Exception ex)
